@@ -145,7 +145,7 @@ public static class Scene {
 		GameObject video = Shape("Screen", scenes[9]);
 		video.AddComponent<VideoPlayer>();
 		video.AddComponent<AudioSource>();
-		Make("Canvas", scenes[9]).AddComponent<Canvas>();
+		Make("Video Canvas", scenes[9]).AddComponent<Canvas>();
 
 		Quantisation quantisation = scenes[10].gameObject.AddComponent<Quantisation>();
 		quantisation.root = menu;
@@ -172,7 +172,7 @@ public static class Scene {
 		graph.dotPrefab.AddComponent<Dot>().maxHeight = 20f;
 		graph.room = Shape("Room", poster.transform).transform;
 		graph.ground = Shape("Ground", Make("Floor", poster.transform).transform).transform;
-		GameObject canvas = Make("Canvas", poster.transform);
+		GameObject canvas = Make("Poster Canvas", poster.transform);
 		Captions(canvas, 1f, 2f, 2f).image = poster;
 		CanvasPosterUI ui = canvas.AddComponent<CanvasPosterUI>();
 		ui.image = poster;
@@ -194,7 +194,7 @@ public static class Scene {
 		walk.still = Sprite(35f);
 		walk.bubble = Make("Bubble", intro).AddComponent<Image>();
 		walk.bubble.color = Color.clear;
-		walk.canvas = Captions(Make("Canvas", intro), 1f, 2f, 2f);
+		walk.canvas = Captions(Make("Lisa Canvas", intro), 1f, 2f, 2f);
 		walk.images = new DefaultTrackableEventHandler[0];
 
 		Engine.Frame();

@@ -56,7 +56,7 @@ public class Bloch : MonoBehaviour
     /// Each row is one gate as a row-major 2x2 matrix (m00, m01, m10, m11); ChangeGate's index
     /// selects the row and must stay within 0 to 5.
     /// </summary>
-    Complex[,] matrices = new Complex[,]{{new Complex(1f, 0), new Complex(1f, 0), new Complex(1f, 0), new Complex(-1f, 0)},
+    Complex[,] matrices = new Complex[,]{{new Complex(1f / Mathf.Sqrt(2f), 0), new Complex(1f / Mathf.Sqrt(2f), 0), new Complex(1f / Mathf.Sqrt(2f), 0), new Complex(-1f / Mathf.Sqrt(2f), 0)},
                                         {new Complex(0f, 0), new Complex(1f, 0), new Complex(1f, 0), new Complex(0f, 0)},
                                         {new Complex(0f, 0), new Complex(0f, -1f), new Complex(0f, 1f), new Complex(0f, 0)},
                                         {new Complex(1f, 0), new Complex(0f, 0), new Complex(0f, 0), new Complex(-1f, 0)},
@@ -84,8 +84,7 @@ public class Bloch : MonoBehaviour
             return;
         }
 
-        // Theta is negated here to match the negated Y angle used for the input rotation.
-        float thetaRad = -float.Parse(theta.text) * Mathf.Deg2Rad;
+        float thetaRad = float.Parse(theta.text) * Mathf.Deg2Rad;
         float phiRad = float.Parse(phi.text) * Mathf.Deg2Rad;
         // components
         Complex a = new Complex(Mathf.Cos(thetaRad / 2), 0);

@@ -46,18 +46,23 @@ namespace UnityEngine {
 				Vector3 right = localRotation * Vector3.right;
 				Vector3 up = localRotation * Vector3.up;
 				Vector3 forward = localRotation * Vector3.forward;
-				float x = Mathf.Asin(System.Math.Clamp(-forward.y, -1f, 1f));
+				float x = Mathf.Atan2(-forward.y, Mathf.Sqrt(forward.x * forward.x + forward.z * forward.z));
 				float y = Mathf.Atan2(forward.x, forward.z);
 				float z = Mathf.Atan2(right.y, up.y);
 				if (Mathf.Cos(x) < 1e-4f) {
 					y = Mathf.Atan2(-right.z, right.x);
 					z = 0f;
 				}
-				return new Vector3(Mathf.Repeat(x * Mathf.Rad2Deg, 360f), Mathf.Repeat(y * Mathf.Rad2Deg, 360f), Mathf.Repeat(z * Mathf.Rad2Deg, 360f));
+				return new Vector3(Degrees(x), Degrees(y), Degrees(z));
 			}
 			set {
 				localRotation = Quaternion.Euler(value);
 			}
+		}
+
+		private static float Degrees (float radians) {
+			float degrees = Mathf.Repeat(System.MathF.Round(radians * Mathf.Rad2Deg, 3), 360f);
+			return degrees < 360f ? degrees + 0f : 0f;
 		}
 
 		public Vector3 up {
