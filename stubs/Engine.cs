@@ -11,7 +11,7 @@ namespace UnityEngine {
 
 	public static class Engine {
 
-		public const float deltaTime = 0.02f;
+		private const float deltaTime = 0.02f;
 
 		internal class Routine {
 			public MonoBehaviour owner;
