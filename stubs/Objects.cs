@@ -25,22 +25,6 @@ namespace UnityEngine {
 			return o is object && !o.destroyed;
 		}
 
-		public static bool operator == (Object a, Object b) {
-			return a is null || b is null ? !a && !b : ReferenceEquals(a, b);
-		}
-
-		public static bool operator != (Object a, Object b) {
-			return !(a == b);
-		}
-
-		public override bool Equals (object o) {
-			return ReferenceEquals(this, o);
-		}
-
-		public override int GetHashCode () {
-			return base.GetHashCode();
-		}
-
 		public static GameObject Instantiate (GameObject original, Transform parent) {
 			GameObject clone = Clone(original, parent);
 			clone.name = original.name + "(Clone)";
