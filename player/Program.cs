@@ -25,7 +25,6 @@ public static class Program {
 
 		string[] words = line.Split(' ');
 		string rest = words.Length > 1 ? line.Substring(words[0].Length + 1) : string.Empty;
-		GameObject target = words.Length > 1 ? Find(words[1]) : null;
 
 		if (words[0] == "frames" && int.TryParse(rest, out int frames)) {
 			for (int i = 0; i < frames; i++) {
@@ -37,7 +36,7 @@ public static class Program {
 			}
 		} else if (line == "click") {
 			Engine.Click();
-		} else if (words[0] == "type" && target) {
+		} else if (words[0] == "type" && words.Length > 1 && Find(words[1]) is GameObject target) {
 			string text = words.Length > 2 ? rest.Substring(words[1].Length + 1) : string.Empty;
 			TMP_InputField field = target.GetComponent<TMP_InputField>();
 			Slider slider = target.GetComponent<Slider>();
@@ -50,8 +49,8 @@ public static class Program {
 			}
 		} else if (words[0] == "press" && words.Length > 1 && words[1].Contains('.')) {
 			Press(words[1].Split('.'), words.Skip(2).ToArray());
-		} else if (words[0] == "print" && Find(rest)) {
-			Print(Find(rest).transform, 0);
+		} else if (words[0] == "print" && Find(rest) is GameObject shown) {
+			Print(shown.transform, 0);
 		} else if (line.Length > 0) {
 			Console.WriteLine("unknown command or name: " + line);
 		}
