@@ -65,9 +65,10 @@ public class Bloch : MonoBehaviour
 
     public void Rotation()
     {
-        // Throws FormatException if either field is empty or not a number, which happens right
-        // after Update clears them.
-        transform.localEulerAngles = new Vector3(0f, -float.Parse(theta.text), float.Parse(phi.text));
+        // An empty or non-numeric field, as Update leaves them, counts as 0.
+        float.TryParse(theta.text, out float thetaDeg);
+        float.TryParse(phi.text, out float phiDeg);
+        transform.localEulerAngles = new Vector3(0f, -thetaDeg, phiDeg);
         Transform();
     }
 
@@ -84,8 +85,10 @@ public class Bloch : MonoBehaviour
             return;
         }
 
-        float thetaRad = float.Parse(theta.text) * Mathf.Deg2Rad;
-        float phiRad = float.Parse(phi.text) * Mathf.Deg2Rad;
+        float.TryParse(theta.text, out float thetaDeg);
+        float.TryParse(phi.text, out float phiDeg);
+        float thetaRad = thetaDeg * Mathf.Deg2Rad;
+        float phiRad = phiDeg * Mathf.Deg2Rad;
         // components
         Complex a = new Complex(Mathf.Cos(thetaRad / 2), 0);
         // Builds the state cos(θ/2)|0> + e^{iφ} sin(θ/2)|1>, so a is always real.

@@ -49,9 +49,9 @@ public class Graph : MonoBehaviour
         float percentage;
         if(image.tracking)
         {
-            // Throws FormatException on empty or non-numeric input; the value is clamped to 0 to
-            // 100 first.
-            percentage = Mathf.Clamp(int.Parse(input.text), 0, 100) / 100f;
+            // Empty or non-numeric input counts as 0; the value is clamped to 0 to 100 first.
+            int.TryParse(input.text, out int value);
+            percentage = Mathf.Clamp(value, 0, 100) / 100f;
             
             int index = 0;
             // After the division the percentage is whole only at 0 or 1, giving indices 1 or 2;

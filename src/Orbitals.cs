@@ -17,9 +17,9 @@ public class Orbitals : MonoBehaviour
         {
             Destroy(oldOrbital.gameObject);
         }
-        // Throws FormatException on empty or non-numeric input; the value is clamped to 1 to 30
-        // electrons.
-        int n = Mathf.Clamp(int.Parse(input.text), 1, 30);
+        // Empty or non-numeric input counts as 0; the value is clamped to 1 to 30 electrons.
+        int.TryParse(input.text, out int n);
+        n = Mathf.Clamp(n, 1, 30);
         int index = 0;
         // Fills subshells in the order of shellOrder; seven entries hold 2+2+6+2+6+2+10 = 30
         // electrons, so the clamp keeps index within the string.

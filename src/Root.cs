@@ -13,37 +13,34 @@ public class Root : MonoBehaviour {
 		}
 		set {
 			
-			// Only a negative current value skips the switch, so after that, setting it again has
-			// no effect.
-			if (active < 0) {
-				return;
-			}
-
-			// The true argument also picks up components on inactive children.
-			Renderer[] renderers = transform.GetChild(active).GetComponentsInChildren<Renderer>(true);
-			AudioSource[] audios = transform.GetChild(active).GetComponentsInChildren<AudioSource>(true);
-			VideoPlayer[] videos = transform.GetChild(active).GetComponentsInChildren<VideoPlayer>(true);
-			Canvas[] canvases = transform.GetChild(active).GetComponentsInChildren<Canvas>(true);
-			foreach (Renderer renderer in renderers) {
-				renderer.enabled = false;
-			}
-			foreach (AudioSource audio in audios) {
-				audio.enabled = false;
-			}
-			foreach (VideoPlayer video in videos) {
-				video.enabled = false;
-			}
-			foreach (Canvas canvas in canvases) {
-				canvas.enabled = false;
+			// A negative current value means no scene is shown, so there is nothing to hide.
+			if (active >= 0) {
+				// The true argument also picks up components on inactive children.
+				Renderer[] renderers = transform.GetChild(active).GetComponentsInChildren<Renderer>(true);
+				AudioSource[] audios = transform.GetChild(active).GetComponentsInChildren<AudioSource>(true);
+				VideoPlayer[] videos = transform.GetChild(active).GetComponentsInChildren<VideoPlayer>(true);
+				Canvas[] canvases = transform.GetChild(active).GetComponentsInChildren<Canvas>(true);
+				foreach (Renderer renderer in renderers) {
+					renderer.enabled = false;
+				}
+				foreach (AudioSource audio in audios) {
+					audio.enabled = false;
+				}
+				foreach (VideoPlayer video in videos) {
+					video.enabled = false;
+				}
+				foreach (Canvas canvas in canvases) {
+					canvas.enabled = false;
+				}
 			}
 
 			_active = value;
 
 			if (active >= 0) {
-				renderers = transform.GetChild(active).GetComponentsInChildren<Renderer>(true);
-				audios = transform.GetChild(active).GetComponentsInChildren<AudioSource>(true);
-				videos = transform.GetChild(active).GetComponentsInChildren<VideoPlayer>(true);
-				canvases = transform.GetChild(active).GetComponentsInChildren<Canvas>(true);
+				Renderer[] renderers = transform.GetChild(active).GetComponentsInChildren<Renderer>(true);
+				AudioSource[] audios = transform.GetChild(active).GetComponentsInChildren<AudioSource>(true);
+				VideoPlayer[] videos = transform.GetChild(active).GetComponentsInChildren<VideoPlayer>(true);
+				Canvas[] canvases = transform.GetChild(active).GetComponentsInChildren<Canvas>(true);
 				foreach (Renderer renderer in renderers) {
 					renderer.enabled = true;
 				}

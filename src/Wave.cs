@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Makes the y scale oscillate between -initial and +initial at 0.1 per frame, starting at
-/// -initial.
+/// +initial.
 /// </summary>
 public class Wave : MonoBehaviour {
 

@@ -22,6 +22,11 @@ public class Scenes0To5Tests : SceneTest {
 		Assert.Equal(0, video.time);
 		Assert.True(video.isPlaying && Get<AudioSource>("Screen").enabled && Get<Canvas>("Video Canvas").enabled);
 		Assert.All(Find("Scene 7").GetComponentsInChildren<Renderer>(true), r => Assert.False(r.enabled));
+
+		Run("press Root.SetActive -1");
+		Assert.False(video.isPlaying);
+		Run("press Root.SetActive 3");
+		Assert.All(Find("Scene 3").GetComponentsInChildren<Renderer>(true), r => Assert.True(r.enabled));
 	}
 
 	[Fact]

@@ -24,7 +24,7 @@ public class Scenes6To10Tests : SceneTest {
 		Run("press Root.SetActive 7", "type Electrons 12", "press Orbitals.FillShell", "frames 1");
 		Assert.Equal(new[] {"s(Clone)", "s(Clone)", "px(Clone)", "py(Clone)", "pz(Clone)", "s(Clone)"}, Children("Orbitals").Select(o => o.gameObject.name));
 		Assert.Equal(new[] {0.5f, 1f, 0.75f, 0.75f, 0.75f, 2f}, Children("Orbitals").Select(o => o.localScale.x));
-		foreach ((string electrons, int orbitals) in new[] {("30", 15), ("50", 15), ("0", 1)}) {
+		foreach ((string electrons, int orbitals) in new[] {("30", 15), ("50", 15), ("0", 1), ("", 1)}) {
 			Run("type Electrons " + electrons, "press Orbitals.FillShell", "frames 1");
 			Assert.Equal(orbitals, Find("Orbitals").childCount);
 		}
@@ -101,7 +101,7 @@ public class Scenes6To10Tests : SceneTest {
 		Assert.Equal(ui.specialTexts[0], Get<TextMeshProUGUI>("Special").text);
 		Assert.Equal(1f, Get<TextMeshProUGUI>("Special").color.a, 0.001f);
 		Assert.True(ui.source.isPlaying && ui.source.clip == ui.audios[0]);
-		foreach ((string percentage, int special) in new[] {("0", 1), ("150", 2)}) {
+		foreach ((string percentage, int special) in new[] {("0", 1), ("150", 2), ("", 1)}) {
 			Run("type Percentage " + percentage, "press Graph.ResetColor", "frames 25");
 			Assert.Equal(ui.specialTexts[special].Replace("\\n", "\n"), Get<TextMeshProUGUI>("Special").text);
 			Assert.True(ui.source.clip == ui.audios[special]);
