@@ -23,11 +23,11 @@ public class LisaWalk : MonoBehaviour
             {
                 index = 0f;
             }
-            Sprite thisIndex = cycle[(int)index];
-            GetComponent<Image>().sprite = thisIndex;
+            Sprite frame = cycle[(int)index];
+            GetComponent<Image>().sprite = frame;
             // Step size follows screen width to keep the walk consistent across resolutions.
             transform.Translate(Vector3.right * 0.006f * Screen.width, Space.Self);
-            transform.localScale = thisIndex.bounds.extents * 2f;
+            transform.localScale = frame.bounds.extents * 2f;
 
             // The fractional index advances the frame slowly; on a 1000 pixel screen it steps 0.35
             // frames per update.
